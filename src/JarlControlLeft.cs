@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class JarlControlLeft : MonoBehaviour
+{
+       public bool Waiting    = false;
+       public void OnGUI() {
+                       var h   = (float)(Screen.width * (float)0.02);
+            var o   = (float)(Screen.height * (float)0.5);
+            var m   = (float)(Screen.width * (float)0.98-100);
+            var p   = (float)(Screen.height * (float)0.5);
+            
+}
+               	/// <summary>
+               	/// Clears MOVE half a second after being started, unless it is set again.
+               	/// </summary>
+               	public IEnumerator  Wait() {
+	  	Waiting   = true;
+		yield return new WaitForSeconds (0.5f);
+		HjarlMove.MOVE   = (int)0;
+		Waiting   = false;
+	}
+           public void OnMouseDown() {
+                        if ((HjarlMove.MOVE   != -1))
+            {
+                                Debug.Log((("clicked left")));
+                    }
+        
+        // MOVE is set to 1 whether or not the log runs; the test only decides whether it is
+        // logged.
+        HjarlMove.MOVE   = (int)1;
+           }
+         public void OnMouseUp() {
+                        if ((HjarlMove.MOVE   == -1))
+            {
+                                                                Debug.Log((("unclicked left")));
+                    }
+        // Releasing the press always stops movement.
+        HjarlMove.MOVE   = (int)0;
+           }
+}

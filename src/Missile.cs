@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Missile : MonoBehaviour
+{
+	public Missile()
+	{
+	}
+	
+    public virtual void Start()
+    {
+        UnityEngine.Object.Destroy(this, 5);
+    }
+	
+    public virtual void Update()
+    {
+        // Flies along its local up axis at 50 units per second, independent of frame rate.
+        transform.Translate(Vector3.up * 50 * Time.deltaTime);
+    }
+}
