@@ -118,7 +118,7 @@ public static class Player
     // rectangle in pixels from the bottom left.
     static void Show()
     {
-        Console.WriteLine($"level {Application.loadedLevel}, time {Time.time:0.00}, timeScale {Time.timeScale:0.##}");
+        Console.WriteLine($"level {Application.loadedLevel}, time {Time.time:0.00}, timeScale {Time.timeScale:G3}");
         foreach (GameObject o in Engine.objects.Where(o => o.active))
         {
             string line = $"{o.name} {o.transform.position}";

@@ -33,6 +33,7 @@ public class HjarlMove : MonoBehaviour
         CRASH = false;
         gameisover = (int)0;
         TIMESCALE = (float)1;
+        Time.timeScale = TIMESCALE;
         StaticText.text = " ";
 
         Debug.Log("Switching to Landscape Mode");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -8,22 +9,26 @@ using Xunit;
 
 static class Play
 {
-    // Starts the player in a scene with PlayerPrefs of its own, runs the commands and returns
-    // what it printed.
-    public static string Run(string scene, params string[] commands)
+    static Play() => PlayerPrefs.Load(Path.GetTempFileName());
+
+    // Starts the player in a scene, runs the commands and returns what it printed.
+    public static string Start(string scene, params string[] commands) => Capture(() => Player.Start(scene)) + Do(commands);
+
+    public static string Do(params string[] commands) => Capture(() => Array.ForEach(commands, Player.Run));
+
+    static string Capture(Action action)
     {
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);
-        try
-        {
-            PlayerPrefs.Load(Path.GetTempFileName());
-            Player.Start(scene);
-            foreach (string command in commands) Player.Run(command);
-        }
+        try { action(); }
         finally { Console.SetOut(console); }
         return output.ToString();
     }
+
+    public static string Vector(Vector3 v) => string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}", v.x, v.y, v.z);
+
+    public static T Get<T>(string name) where T : Component => (T)GameObject.Find(name).GetComponent(typeof(T));
 
     public static int Count(string text, string part) => text.Split(part).Length - 1;
 }

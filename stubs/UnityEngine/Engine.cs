@@ -82,6 +82,7 @@ namespace UnityEngine
             objects.Clear();
             destroys.Clear();
             coroutines.Clear();
+            GUI.buttons.Clear();
         }
 
         // Copies a GameObject with its components' field values and its children, inactive.
