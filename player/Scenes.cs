@@ -9,6 +9,7 @@ static class Scenes
     {
         Application.levels["MainMenu"] = Menu;
         Application.levels["HardwareJarl"] = HardwareJarl;
+        Application.levels["BattleCars"] = BattleCars;
     }
 
     static GameObject Obj(string name, Vector3 position, params Type[] components)
@@ -33,6 +34,30 @@ static class Scenes
         GameObject camera = Obj(name, position, [typeof(Camera), .. scripts]);
         camera.transform.rotation = rotation;
         return camera;
+    }
+
+    static GameObject Child(GameObject parent, string name, Vector3 localPosition, params Type[] components)
+    {
+        GameObject child = Obj(name, Vector3.zero, components);
+        child.transform.parent = parent.transform;
+        child.transform.localPosition = localPosition;
+        return child;
+    }
+
+    // A car's four wheel colliders and four wheel transforms, front left, front right, rear left,
+    // rear right; the car's front is its local -z.
+    static (WheelCollider[] colliders, Transform[] wheels) Wheels(GameObject car, float y)
+    {
+        string[] places = { "FL", "FR", "RL", "RR" };
+        WheelCollider[] colliders = new WheelCollider[4];
+        Transform[] wheels = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            Vector3 at = new Vector3(i % 2 == 0 ? -1 : 1, y, i < 2 ? -1.5f : 1.5f);
+            colliders[i] = Get<WheelCollider>(Child(car, "WheelCollider" + places[i], at, typeof(WheelCollider)));
+            wheels[i] = Child(car, "Wheel" + places[i], at).transform;
+        }
+        return (colliders, wheels);
     }
 
     static T Get<T>(GameObject o) where T : Component => (T)o.GetComponent(typeof(T));
@@ -86,5 +111,61 @@ static class Scenes
         thrower.GFX = Prefab("GFX", typeof(Rigidbody), typeof(Collider), typeof(Renderer));
         thrower.Jarl = jarl;
         thrower.boxsound = new AudioClip();
+    }
+
+    // Two cars face each other across the arena, each with its guns aimed at the other.
+    static void BattleCars()
+    {
+        Detector();
+        TextMesh player1 = Get<TextMesh>(Obj("Player1", new Vector3(-20, 5, 0), typeof(TextMesh)));
+        TextMesh player2 = Get<TextMesh>(Obj("Player2", new Vector3(20, 5, 0), typeof(TextMesh)));
+        player1.text = "Player 1";
+        player2.text = "Player 2";
+        GameObject missile = Prefab("Missile", typeof(Missile), typeof(Collider));
+        missile.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+        GameObject car1 = Car("Player 1", -20, -90, "P1 Controls", 20, player1, player2, missile);
+        Car("Player 2", 20, 90, "P2 Controls", 532, player1, player2, missile);
+
+        GameObject camera1 = CameraObject("Camera1", new Vector3(0, 30, -30), Quaternion.identity, typeof(Follow));
+        camera1.tag = "MainCamera";
+        Get<Follow>(camera1).myTransform = car1.transform;
+        GameObject camera2 = CameraObject("Camera2", new Vector3(0, 40, 0), Quaternion.Euler(90, 0, 0));
+        GameObject camera3 = CameraObject("Camera3", new Vector3(-30, 5, 0), Quaternion.Euler(0, 90, 0));
+        Get<Camera>(camera2).enabled = Get<Camera>(camera3).enabled = false;
+        CamSwitch cameras = Get<CamSwitch>(Obj("CamSwitch", Vector3.zero, typeof(CamSwitch)));
+        (cameras.camera1, cameras.camera2, cameras.camera3) = (camera1, camera2, camera3);
+    }
+
+    static GameObject Car(string name, float x, float yaw, string controls, float left, TextMesh player1, TextMesh player2, GameObject missile)
+    {
+        GameObject car = Obj(name, new Vector3(x, 0, 0), typeof(Rigidbody), typeof(Collider), typeof(CarControl));
+        car.transform.rotation = Quaternion.Euler(0, yaw, 0);
+        car.transform.localScale = new Vector3(3, 1, 3);
+        car.rigidbody.useGravity = false;
+        car.rigidbody.mass = 1500;
+        CarControl control = Get<CarControl>(car);
+        (WheelCollider[] colliders, Transform[] wheels) = Wheels(car, -0.5f);
+        (control.frontWheel1, control.frontWheel2, control.rearWheel1, control.rearWheel2) = (colliders[0], colliders[1], colliders[2], colliders[3]);
+        (control.wheelFL, control.wheelFR, control.wheelRL, control.wheelRR) = (wheels[0], wheels[1], wheels[2], wheels[3]);
+        Child(car, "Smoke", new Vector3(0, 1, 0), typeof(ParticleEmitter));
+        control.life1 = Get<MeshRenderer>(Child(car, "Life1", new Vector3(-1, 1, 0), typeof(MeshRenderer)));
+        control.life2 = Get<MeshRenderer>(Child(car, "Life2", new Vector3(0, 1, 0), typeof(MeshRenderer)));
+        control.life3 = Get<MeshRenderer>(Child(car, "Life3", new Vector3(1, 1, 0), typeof(MeshRenderer)));
+        (control.Player1, control.Player2, control.controlObject) = (player1, player2, car.transform);
+
+        GameObject buttons = Obj(controls, Vector3.zero);
+        control.up = Gui<GUITexture>("up", left + 100, 220, 100, 100);
+        control.down = Gui<GUITexture>("down", left + 100, 20, 100, 100);
+        control.left = Gui<GUITexture>("left", left, 120, 100, 100);
+        control.right = Gui<GUITexture>("right", left + 200, 120, 100, 100);
+        control.fire = Gui<GUITexture>("fire", left + 350, 20, 100, 100);
+        foreach (GUITexture button in new[] { control.up, control.down, control.left, control.right, control.fire })
+            button.transform.parent = buttons.transform;
+
+        GameObject gun = Child(car, "Gun", new Vector3(0, 0, -2.5f), typeof(Shoot));
+        gun.transform.localRotation = Quaternion.Euler(-90, 0, 0);
+        Get<Shoot>(gun).fire = control.fire;
+        Get<Shoot>(gun).thePrefab = missile.transform;
+        return car;
     }
 }

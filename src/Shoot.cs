@@ -30,13 +30,11 @@ public class Shoot : MonoBehaviour {
 	}
 	
 	public void Pressed(Vector2 pos) {
-		// The else branch also runs when the press misses the button, so it prints "Still
-		// reloading!" then too.
 		if(fire.HitTest(pos) && !reload){
 			reload = true;
 			print("reloading");
 			StartCoroutine(shoot());
-		}else
+		}else if(fire.HitTest(pos))
 			print("Still reloading!");
 		
 	}
