@@ -10,6 +10,7 @@ static class Scenes
         Application.levels["MainMenu"] = Menu;
         Application.levels["HardwareJarl"] = HardwareJarl;
         Application.levels["BattleCars"] = BattleCars;
+        Application.levels["raycast"] = Raycast;
     }
 
     static GameObject Obj(string name, Vector3 position, params Type[] components)
@@ -88,6 +89,26 @@ static class Scenes
         menu.Jarl2 = Text("Jarl2", 212, 370, 200, 40, "Hardware Jarl");
         menu.BattleCars1 = Gui<GUITexture>("BattleCars1", 612, 420, 200, 200);
         menu.BattleCars2 = Text("BattleCars2", 612, 370, 200, 40, "Battle Cars");
+
+        // The 3D menu: a row of objects below the icons, 76.8 pixels to a unit.
+        CameraObject("Main Camera", new Vector3(0, 0, -10), Quaternion.identity, typeof(RayMenu)).tag = "MainCamera";
+        string[] items = { "Jeep", "Jarl", "Raycast", "MMO", "Viking" };
+        for (int i = 0; i < items.Length; i++) Obj(items[i], new Vector3(2 * i - 4, -3, 0), typeof(Collider));
+    }
+
+    // Shapes to click at, in front of a camera that sees x and y from -5 to 5.
+    static void Raycast()
+    {
+        Detector();
+        CameraObject("Main Camera", new Vector3(0, 0, -10), Quaternion.identity, typeof(RayScript)).tag = "MainCamera";
+        Transform explosion = Prefab("Explosion").transform;
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject shape = Obj("Shape" + (i + 1), new Vector3(3 * i - 3, 2 - 2 * i, 0), typeof(Collider), typeof(Renderer), typeof(EnemyScript));
+            shape.tag = "clickable";
+            Get<EnemyScript>(shape).shapeColor = new[] { new Color(1, 0, 0), new Color(0, 1, 0), new Color(0, 0, 1) };
+            Get<EnemyScript>(shape).explosion = explosion;
+        }
     }
 
     // The character moves between x -2 and 3 under a camera that looks back along z, so that

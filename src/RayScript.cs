@@ -20,12 +20,12 @@ public class RayScript : MonoBehaviour {
 			{
 				print("You hit an object");
 				
-				// Assumes every object tagged "clickable" carries an OnClickScript.
-				OnClickScript onClickScript = (OnClickScript)hit.transform.GetComponent( typeof(OnClickScript) );
+				// Assumes every object tagged "clickable" carries an EnemyScript.
+				EnemyScript enemyScript = (EnemyScript)hit.transform.GetComponent( typeof(EnemyScript) );
 				
-				// Two clicks bring the count to zero, and OnClickScript acts on it in its own
+				// Two clicks bring the count to zero, and EnemyScript acts on it in its own
 				// Update.
-				onClickScript.numberofClicks -=1;
+				enemyScript.numberofClicks -=1;
 				
 			}
 		

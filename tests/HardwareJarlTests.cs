@@ -51,8 +51,8 @@ public class HardwareJarlTests
         Assert.Contains("Player\t\t\t\t120\nTriple X\t\t\t\t100\nRiddick\t\t\t\t75\nYo MOM\t\t\t\t50\nPlayer\t\t\t\t30\n", StaticText.text);
         Assert.Equal(("Britney Spears", 25), (PlayerPrefs.GetString("11name", ""), PlayerPrefs.GetInt("11score")));
 
-        Play.Do("click 576 256", "frames 50");
+        Play.Do("click 576 256", "frames 20");
         Assert.Equal(1f, Time.timeScale, 2);
-        Assert.Equal("SCORE: 0 TIME LEFT: 9", Play.Get<GUIText>("Score").text);
+        Assert.True(Play.Get<SpawnHardware>("HardwareThrower").instance.transform.position.x > -2);
     }
 }

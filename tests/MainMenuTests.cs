@@ -21,4 +21,17 @@ public class MainMenuTests
         Play.Do("key Escape");
         Assert.True(Application.quit);
     }
+
+    [Fact]
+    public void TheObjectsOfThe3DMenuLoadTheirLevels()
+    {
+        foreach ((string x, string name, string level) in new[] { ("204.8", "Jeep", "BattleCars"), ("358.4", "Jarl", "HardwareJarl"), ("512", "Raycast", "raycast") })
+        {
+            Assert.Contains($"You hit an object called {name}", Play.Start("MainMenu", $"click {x} 153.6"));
+            Assert.Equal(level, Application.loadedLevel);
+        }
+        Assert.Contains("You hit an object called MMO\nLoading MMO Controls!\nLevel 'MMO_DEMO' (-1) couldn't be loaded", Play.Start("MainMenu", "click 665.6 153.6"));
+        Assert.DoesNotContain("You hit", Play.Start("MainMenu", "click 819.2 153.6"));
+        Assert.Equal("MainMenu", Application.loadedLevel);
+    }
 }

@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         public Color color = new Color(1, 1, 1);
         public Texture mainTexture;
+        public override string ToString() => color.ToString();
     }
 
     public class Renderer : Component
