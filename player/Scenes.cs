@@ -11,6 +11,7 @@ static class Scenes
         Application.levels["HardwareJarl"] = HardwareJarl;
         Application.levels["BattleCars"] = BattleCars;
         Application.levels["raycast"] = Raycast;
+        Application.levels["Switcher"] = Switcher;
     }
 
     static GameObject Obj(string name, Vector3 position, params Type[] components)
@@ -188,5 +189,20 @@ static class Scenes
         Get<Shoot>(gun).fire = control.fire;
         Get<Shoot>(gun).thePrefab = missile.transform;
         return car;
+    }
+
+    // A ball on the ground, rolled by tilt along x into the Switch; the Block hangs above the ground.
+    static void Switcher()
+    {
+        Detector();
+        Obj("Ground", new Vector3(0, -0.5f, 0), typeof(Collider)).transform.localScale = new Vector3(20, 1, 20);
+        Obj("Ball", new Vector3(0, 0.5f, 0), typeof(Switcher), typeof(Roll), typeof(Rigidbody), typeof(Collider));
+        Obj("Switch", new Vector3(3, 0.5f, 0), typeof(Collider));
+        Get<Reactor>(Obj("Block", new Vector3(0, 3, 4), typeof(Reactor), typeof(Renderer), typeof(Collider))).downTexture = new Texture2D();
+        GameObject box = Prefab("Box", typeof(Rigidbody), typeof(Collider));
+        box.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
+        Get<SpawnObject>(Obj("SpawnPoint", new Vector3(6, 3, -4), typeof(SpawnObject))).thePrefab = box;
+        Get<SpawnObject>(Obj("SpawnPoint2", new Vector3(-6, 3, -4), typeof(SpawnObject))).thePrefab = box;
+        Obj("Spawnbutton", Vector3.zero, typeof(Spawnbutton));
     }
 }
