@@ -12,6 +12,7 @@ static class Scenes
         Application.levels["BattleCars"] = BattleCars;
         Application.levels["raycast"] = Raycast;
         Application.levels["Switcher"] = Switcher;
+        Application.levels["SimpleCar"] = SimpleCar;
     }
 
     static GameObject Obj(string name, Vector3 position, params Type[] components)
@@ -204,5 +205,33 @@ static class Scenes
         Get<SpawnObject>(Obj("SpawnPoint", new Vector3(6, 3, -4), typeof(SpawnObject))).thePrefab = box;
         Get<SpawnObject>(Obj("SpawnPoint2", new Vector3(-6, 3, -4), typeof(SpawnObject))).thePrefab = box;
         Obj("Spawnbutton", Vector3.zero, typeof(Spawnbutton));
+    }
+
+    // The car stands on the ground, its wheel colliders within suspension reach of it; the
+    // on-screen buttons overlap at their corners for the diagonals.
+    static void SimpleCar()
+    {
+        Detector();
+        Obj("Ground", new Vector3(0, -0.5f, 0), typeof(Collider)).transform.localScale = new Vector3(40, 1, 40);
+        GameObject car = Obj("Car", new Vector3(0, 1, 0), typeof(Rigidbody), typeof(Collider), typeof(SimpleCar), typeof(Antiroll_Bar));
+        car.transform.localScale = new Vector3(2, 0.6f, 4);
+        car.rigidbody.useGravity = false;
+        car.rigidbody.mass = 1500;
+        SimpleCar control = Get<SimpleCar>(car);
+        (WheelCollider[] colliders, Transform[] wheels) = Wheels(car, -0.4f);
+        (control.frontWheel1, control.frontWheel2, control.rearWheel1, control.rearWheel2) = (colliders[0], colliders[1], colliders[2], colliders[3]);
+        (control.wheelFL, control.wheelFR, control.wheelRL, control.wheelRR) = (wheels[0], wheels[1], wheels[2], wheels[3]);
+        (Get<Antiroll_Bar>(car).WheelL, Get<Antiroll_Bar>(car).WheelR) = (colliders[0], colliders[1]);
+        GameObject skidmark = Prefab("Skidmark");
+        foreach (WheelCollider collider in colliders)
+        {
+            WheelAlignScript model = Get<WheelAlignScript>(Child(collider.gameObject, collider.name.Replace("WheelCollider", "Model"), Vector3.zero, typeof(WheelAlignScript)));
+            (model.CorrespondingCollider, model.SlipPrefab) = (collider, skidmark);
+        }
+        control.up = Gui<GUITexture>("up", 100, 200, 200, 100);
+        control.down = Gui<GUITexture>("down", 100, 0, 200, 100);
+        control.left = Gui<GUITexture>("left", 0, 50, 150, 200);
+        control.right = Gui<GUITexture>("right", 250, 50, 150, 200);
+        control.fire = Gui<GUITexture>("fire", 900, 50, 100, 100);
     }
 }

@@ -80,10 +80,10 @@ public class SimpleCar : MonoBehaviour {
 		speed = (int)rigidbody.velocity.sqrMagnitude;
 		// Truncation means steer and throttle are only nonzero while the axis is exactly ±1; after
 		// one 0.1 decay, 0.9 becomes 0.
-		steer = (int)axisH;
+		steer = (int)InputGetAxis("Horizontal");
 		
-		forward = (int)Mathf.Clamp(axisV, 0, 1);
-		back = -1 * (int)Mathf.Clamp(axisV, -1, 0);
+		forward = (int)Mathf.Clamp(InputGetAxis("Vertical"), 0, 1);
+		back = -1 * (int)Mathf.Clamp(InputGetAxis("Vertical"), -1, 0);
 		
 		//just to make sure
 		if (speed == 0 && forward == 0 && back == 0) brakeRelease = true;
