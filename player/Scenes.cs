@@ -47,6 +47,16 @@ static class Scenes
         return child;
     }
 
+    // A car body without gravity, with a car's mass and its box.
+    static GameObject CarBody(string name, Vector3 position, Vector3 size, params Type[] scripts)
+    {
+        GameObject car = Obj(name, position, [typeof(Rigidbody), typeof(Collider), .. scripts]);
+        car.transform.localScale = size;
+        car.rigidbody.useGravity = false;
+        car.rigidbody.mass = 1500;
+        return car;
+    }
+
     // A car's four wheel colliders and four wheel transforms, front left, front right, rear left,
     // rear right; the car's front is its local -z.
     static (WheelCollider[] colliders, Transform[] wheels) Wheels(GameObject car, float y)
@@ -136,7 +146,7 @@ static class Scenes
         thrower.boxsound = new AudioClip();
     }
 
-    // Two cars face each other across the arena, each with its guns aimed at the other.
+    // Two cars face each other across the arena, each with its gun aimed at the other.
     static void BattleCars()
     {
         Detector();
@@ -161,11 +171,8 @@ static class Scenes
 
     static GameObject Car(string name, float x, float yaw, string controls, float left, TextMesh player1, TextMesh player2, GameObject missile)
     {
-        GameObject car = Obj(name, new Vector3(x, 0, 0), typeof(Rigidbody), typeof(Collider), typeof(CarControl));
+        GameObject car = CarBody(name, new Vector3(x, 0, 0), new Vector3(3, 1, 3), typeof(CarControl));
         car.transform.rotation = Quaternion.Euler(0, yaw, 0);
-        car.transform.localScale = new Vector3(3, 1, 3);
-        car.rigidbody.useGravity = false;
-        car.rigidbody.mass = 1500;
         CarControl control = Get<CarControl>(car);
         (WheelCollider[] colliders, Transform[] wheels) = Wheels(car, -0.5f);
         (control.frontWheel1, control.frontWheel2, control.rearWheel1, control.rearWheel2) = (colliders[0], colliders[1], colliders[2], colliders[3]);
@@ -213,10 +220,7 @@ static class Scenes
     {
         Detector();
         Obj("Ground", new Vector3(0, -0.5f, 0), typeof(Collider)).transform.localScale = new Vector3(40, 1, 40);
-        GameObject car = Obj("Car", new Vector3(0, 1, 0), typeof(Rigidbody), typeof(Collider), typeof(SimpleCar), typeof(Antiroll_Bar));
-        car.transform.localScale = new Vector3(2, 0.6f, 4);
-        car.rigidbody.useGravity = false;
-        car.rigidbody.mass = 1500;
+        GameObject car = CarBody("Car", new Vector3(0, 1, 0), new Vector3(2, 0.6f, 4), typeof(SimpleCar), typeof(Antiroll_Bar));
         SimpleCar control = Get<SimpleCar>(car);
         (WheelCollider[] colliders, Transform[] wheels) = Wheels(car, -0.4f);
         (control.frontWheel1, control.frontWheel2, control.rearWheel1, control.rearWheel2) = (colliders[0], colliders[1], colliders[2], colliders[3]);

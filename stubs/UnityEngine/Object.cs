@@ -45,7 +45,6 @@ namespace UnityEngine
         internal bool ownActive = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
