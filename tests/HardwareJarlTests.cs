@@ -13,6 +13,11 @@ public class HardwareJarlTests
         GameObject part = thrower.instance;
         Assert.True(part.rigidbody.velocity.x > 0 && part.rigidbody.velocity.y > 0);
         Assert.Equal("SCORE: 0 TIME LEFT: 10", Play.Get<GUIText>("Score").text);
+        Transform jarl = GameObject.Find("HardwareJarl").transform;
+        Play.Do("key LeftArrow 10");
+        Assert.True(jarl.position.x > 0.7f);
+        Play.Do("touch 900 100 20");
+        Assert.True(jarl.position.x < 0.5f);
 
         while (part.rigidbody.velocity.y > 0 || part.transform.position.y > 1.4f) Play.Do("frames 1");
         Play.Do("set HardwareJarl Transform position " + Play.Vector(new Vector3(part.transform.position.x, 1, 0)), "frames 1");
@@ -28,10 +33,12 @@ public class HardwareJarlTests
         Assert.StartsWith("SCORE: 10 TIME LEFT: 1", Play.Get<GUIText>("Score").text);
 
         part = thrower.instance;
-        output = Play.Do("set HardwareJarl Transform position -2,1,0");
-        while (!output.Contains("AARG!")) output += Play.Do("frames 1");
+        output = Play.Do("set HardwareJarl Transform position 10,1,0");
+        for (int frame = 0; frame < 200 && !output.Contains("AARG!"); frame++) output += Play.Do("frames 1");
         Assert.Contains("CRASH!!!!", output);
-        Play.Do("frames 30");
+        Play.Do("key LeftArrow 5");
+        Assert.Equal(10, jarl.position.x);
+        Play.Do("frames 25");
         Assert.Equal(0, SpawnHardware.SCORE);
         Assert.True(thrower.instance && thrower.instance != part);
     }

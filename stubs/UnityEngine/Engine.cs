@@ -93,10 +93,9 @@ namespace UnityEngine
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;
-            MethodInfo clone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance);
             foreach (Component c in source.components.Skip(1))
             {
-                Component cc = (Component)clone.Invoke(c, null);
+                Component cc = (Component)c.MemberwiseCopy();
                 cc.gameObject = copy;
                 if (cc is MonoBehaviour m) m.started = false;
                 copy.components.Add(cc);

@@ -105,6 +105,7 @@ namespace UnityEngine
         public string tag => go.tag;
 
         public Component GetComponent(Type type) => go.GetComponent(type);
+        internal object MemberwiseCopy() => MemberwiseClone();
 
         public Component GetComponentInChildren(Type type)
         {
@@ -148,7 +149,15 @@ namespace UnityEngine
         // Runs the routine to its next yield; false once it has ended.
         internal bool Step()
         {
-            if (!routine.MoveNext()) return false;
+            try
+            {
+                if (!routine.MoveNext()) return false;
+            }
+            catch (Exception e)
+            {
+                Debug.Log(e.ToString());
+                return false;
+            }
             resumeAt = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0;
             return true;
         }
