@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -92,19 +91,17 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        internal GameObject go;
-
-        public GameObject gameObject { get => go; internal set => go = value; }
-        public Transform transform => go.transform;
+        public GameObject gameObject { get; internal set; }
+        public Transform transform => gameObject.transform;
         public Rigidbody rigidbody => (Rigidbody)GetComponent(typeof(Rigidbody));
         public Renderer renderer => (Renderer)GetComponent(typeof(Renderer));
         public GUIText guiText => (GUIText)GetComponent(typeof(GUIText));
         public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
         public ParticleEmitter particleEmitter => (ParticleEmitter)GetComponent(typeof(ParticleEmitter));
-        public override string name { get => go.name; set => go.name = value; }
-        public string tag => go.tag;
+        public override string name { get => gameObject.name; set => gameObject.name = value; }
+        public string tag => gameObject.tag;
 
-        public Component GetComponent(Type type) => go.GetComponent(type);
+        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         internal object MemberwiseCopy() => MemberwiseClone();
 
         public Component GetComponentInChildren(Type type)
