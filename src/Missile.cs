@@ -9,7 +9,7 @@ public class Missile : MonoBehaviour
 	
     public virtual void Start()
     {
-        UnityEngine.Object.Destroy(this, 5);
+        UnityEngine.Object.Destroy(gameObject, 5);
     }
 	
     public virtual void Update()

@@ -29,6 +29,15 @@ public class BattleCarsTests
     }
 
     [Fact]
+    public void AMissileIsGoneFiveSecondsAfterItIsFired()
+    {
+        Play.Start("BattleCars", "click 420 70", "frames 240");
+        Assert.NotNull(GameObject.Find("Missile(Clone)"));
+        Play.Do("frames 20");
+        Assert.Null(GameObject.Find("Missile(Clone)"));
+    }
+
+    [Fact]
     public void KeysAndButtonsPushAndSteerWithinTheLimitAndBackToStraight()
     {
         Play.Start("BattleCars", "key LeftArrow 60");
