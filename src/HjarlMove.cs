@@ -98,9 +98,9 @@ public class HjarlMove : MonoBehaviour
     {
         if ((gameisover == 1))
         {
-            // A missing top score or a "Player" entry in the first slot reseeds all eleven slots
-            // with the default table before the player's score is placed.
-            if ((PlayerPrefs.HasKey("01score") == false || PlayerPrefs.GetString("01name", "Jarl") == "Player"))
+            // A missing top score seeds all eleven slots with the default table before the
+            // player's score is placed.
+            if ((PlayerPrefs.HasKey("01score") == false))
             {
                 print((((("Hiscore Reset. Has Key? " + PlayerPrefs.HasKey("01score")) + "1. ") + PlayerPrefs.GetString("01name", "Jarl"))));
                 PlayerPrefs.SetString("01name", "Chuck Norris");

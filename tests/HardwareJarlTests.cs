@@ -61,5 +61,9 @@ public class HardwareJarlTests
         Play.Do("click 576 256", "frames 20");
         Assert.Equal(1f, Time.timeScale, 2);
         Assert.True(Play.Get<SpawnHardware>("HardwareThrower").instance.transform.position.x > -2);
+
+        Play.Do("set HardwareThrower SpawnHardware SCORE 31", "set HardwareThrower SpawnHardware countdown 0", "frames 2");
+        Play.Start("HardwareJarl", "set HardwareThrower SpawnHardware SCORE 0", "set HardwareThrower SpawnHardware countdown 0", "frames 2");
+        Assert.Equal(("Player", 310), (PlayerPrefs.GetString("01name", ""), PlayerPrefs.GetInt("01score")));
     }
 }
