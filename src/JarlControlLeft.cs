@@ -32,7 +32,7 @@ public class JarlControlLeft : MonoBehaviour
         HjarlMove.MOVE   = (int)1;
            }
          public void OnMouseUp() {
-                        if ((HjarlMove.MOVE   == -1))
+                        if ((HjarlMove.MOVE   == 1))
             {
                                                                 Debug.Log((("unclicked left")));
                     }

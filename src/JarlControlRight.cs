@@ -14,7 +14,7 @@ public class JarlControlRight : MonoBehaviour
         HjarlMove.MOVE   = (int)-1;
            }
          public void OnMouseUp() {
-                        if ((HjarlMove.MOVE   == 1))
+                        if ((HjarlMove.MOVE   == -1))
             {
                                                                 Debug.Log((("unclicked right")));
                     }
