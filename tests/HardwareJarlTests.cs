@@ -43,18 +43,21 @@ public class HardwareJarlTests
         Assert.True(thrower.instance && thrower.instance != part);
     }
 
+    // Ends the game with a score: the time runs out in the next frame.
+    static string[] GameOver(int score) => new[] { "set HardwareThrower SpawnHardware SCORE " + score, "set HardwareThrower SpawnHardware countdown 0", "frames 2" };
+
     [Fact]
     public void AHighScoreTakesItsSlotAndTheRowsBelowShiftDown()
     {
         string file = Path.GetTempFileName();
         PlayerPrefs.Load(file);
-        Play.Start("HardwareJarl", "set HardwareThrower SpawnHardware SCORE 12", "set HardwareThrower SpawnHardware countdown 0", "frames 2");
+        Play.Start("HardwareJarl", GameOver(12));
         Assert.Equal(1e-10f, Time.timeScale);
         Assert.Equal(new[] { "Iron Man", "Player", "Triple X", "Riddick" }, new[] { "05", "06", "07", "08" }.Select(i => PlayerPrefs.GetString(i + "name", "")));
         Assert.Equal(new[] { 120, 100, 10 }, new[] { "06", "07", "11" }.Select(i => PlayerPrefs.GetInt(i + "score")));
 
         PlayerPrefs.Load(file);
-        Play.Start("HardwareJarl", "set HardwareThrower SpawnHardware SCORE 3", "set HardwareThrower SpawnHardware countdown 0", "frames 2");
+        Play.Start("HardwareJarl", GameOver(3));
         Assert.Contains("Player\t\t\t\t120\nTriple X\t\t\t\t100\nRiddick\t\t\t\t75\nYo MOM\t\t\t\t50\nPlayer\t\t\t\t30\n", StaticText.text);
         Assert.Equal(("Britney Spears", 25), (PlayerPrefs.GetString("11name", ""), PlayerPrefs.GetInt("11score")));
 
@@ -62,8 +65,8 @@ public class HardwareJarlTests
         Assert.Equal(1f, Time.timeScale, 2);
         Assert.True(Play.Get<SpawnHardware>("HardwareThrower").instance.transform.position.x > -2);
 
-        Play.Do("set HardwareThrower SpawnHardware SCORE 31", "set HardwareThrower SpawnHardware countdown 0", "frames 2");
-        Play.Start("HardwareJarl", "set HardwareThrower SpawnHardware SCORE 0", "set HardwareThrower SpawnHardware countdown 0", "frames 2");
+        Play.Do(GameOver(31));
+        Play.Start("HardwareJarl", GameOver(0));
         Assert.Equal(("Player", 310), (PlayerPrefs.GetString("01name", ""), PlayerPrefs.GetInt("01score")));
     }
 }
