@@ -53,10 +53,9 @@ public class HjarlMove : MonoBehaviour
         }
 
         {
-            object screamState = scream;
             // scream steps 1 → 2 → 3 → 0: start the scream sound, animate for five intervals, then
             // restore the texture, clear CRASH and request a new throw.
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(screamState, 1))
+            if (Equals(scream, 1))
             {
                 timer = (Time.time + (interval * 5));
                 scream = (object)2;
@@ -65,7 +64,7 @@ public class HjarlMove : MonoBehaviour
             }
             else
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(screamState, 2))
+                if (Equals(scream, 2))
                 {
                     // With no frames the animation cannot advance, so the state stays at 2 and the
                     // crash never ends.
@@ -82,7 +81,7 @@ public class HjarlMove : MonoBehaviour
                 }
                 else
                 {
-                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(screamState, 3))
+                    if (Equals(scream, 3))
                     {
                         renderer.material.mainTexture = Jarltex;
                         CRASH = false;

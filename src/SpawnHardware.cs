@@ -33,20 +33,19 @@ public class SpawnHardware : MonoBehaviour
         rnd = (int)Random.Range(1, 4);
         force = (float)Random.Range(0.5f, 0.9f);
         {
-            object choice = (int)rnd;
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(choice, (int)1))
+            if (rnd == 1)
             {
                 instance = (GameObject)(GameObject)Object.Instantiate(CPU, transform.position, transform.rotation);
             }
             else
             {
-                if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(choice, (int)2))
+                if (rnd == 2)
                 {
                     instance = (GameObject)(GameObject)Object.Instantiate(RAM, transform.position, transform.rotation);
                 }
                 else
                 {
-                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(choice, (int)3))
+                    if (rnd == 3)
                     {
                         instance = (GameObject)(GameObject)Object.Instantiate(GFX, transform.position, transform.rotation);
                     }
