@@ -19,20 +19,20 @@ public class HjarlMove : MonoBehaviour
     }
 
     public object scream = null;
-    public float interval = 0.1f; public float timer = (float)0;
+    public float interval = 0.1f; public float timer = 0;
     public Texture[] textures;
     public Texture droptex;
     public Texture Jarltex;
     public int gameisover = 0;
-    public static float TIMESCALE = (float)1;
+    public static float TIMESCALE = 1;
     public static string INPUT = "None";
-    public float speed = (float)0;
+    public float speed = 0;
 
     public void Start()
     {
         CRASH = false;
-        gameisover = (int)0;
-        TIMESCALE = (float)1;
+        gameisover = 0;
+        TIMESCALE = 1;
         Time.timeScale = TIMESCALE;
         StaticText.text = " ";
 
@@ -49,7 +49,7 @@ public class HjarlMove : MonoBehaviour
             gameisover = 1;
             // A tiny nonzero scale halts play but keeps Time.time advancing very slowly;
             // FixedUpdate skips its ramp-up because the scale is below 0.9.
-            Time.timeScale = (float)(1E-10);
+            Time.timeScale = 1E-10f;
         }
 
         {
@@ -58,7 +58,7 @@ public class HjarlMove : MonoBehaviour
             if (Equals(scream, 1))
             {
                 timer = (Time.time + (interval * 5));
-                scream = (object)2;
+                scream = 2;
                 audio.Play();
                 print("AARG!");
             }
@@ -68,7 +68,7 @@ public class HjarlMove : MonoBehaviour
                 {
                     // With no frames the animation cannot advance, so the state stays at 2 and the
                     // crash never ends.
-                    if (((int)textures.Length == 0)) return;
+                    if (textures.Length == 0) return;
                     // Frame index cycles with time: at interval 0.1 and Time.time 2.35, frame is
                     // 23, taken modulo the frame count.
                     int frame = (int)(Time.time / interval);
@@ -76,7 +76,7 @@ public class HjarlMove : MonoBehaviour
                     renderer.material.mainTexture = textures[frame];
                     if ((Time.time >= timer))
                     {
-                        scream = (object)3;
+                        scream = 3;
                     }
                 }
                 else
@@ -85,7 +85,7 @@ public class HjarlMove : MonoBehaviour
                     {
                         renderer.material.mainTexture = Jarltex;
                         CRASH = false;
-                        scream = (object)0;
+                        scream = 0;
                         GameObject.Find("HardwareThrower").SendMessage("Throw");
                     }
                 }
@@ -103,36 +103,36 @@ public class HjarlMove : MonoBehaviour
             {
                 print((((("Hiscore Reset. Has Key? " + PlayerPrefs.HasKey("01score")) + "1. ") + PlayerPrefs.GetString("01name", "Jarl"))));
                 PlayerPrefs.SetString("01name", "Chuck Norris");
-                PlayerPrefs.SetInt("01score", (int)300);
+                PlayerPrefs.SetInt("01score", 300);
                 PlayerPrefs.SetString("02name", "Duke Nukem");
-                PlayerPrefs.SetInt("02score", (int)250);
+                PlayerPrefs.SetInt("02score", 250);
                 PlayerPrefs.SetString("03name", "James Bond");
-                PlayerPrefs.SetInt("03score", (int)200);
+                PlayerPrefs.SetInt("03score", 200);
                 PlayerPrefs.SetString("04name", "Wolverine");
-                PlayerPrefs.SetInt("04score", (int)150);
+                PlayerPrefs.SetInt("04score", 150);
                 PlayerPrefs.SetString("05name", "Iron Man");
-                PlayerPrefs.SetInt("05score", (int)125);
+                PlayerPrefs.SetInt("05score", 125);
                 PlayerPrefs.SetString("06name", "Triple X");
-                PlayerPrefs.SetInt("06score", (int)100);
+                PlayerPrefs.SetInt("06score", 100);
                 PlayerPrefs.SetString("07name", "Riddick");
-                PlayerPrefs.SetInt("07score", (int)75);
+                PlayerPrefs.SetInt("07score", 75);
                 PlayerPrefs.SetString("08name", "Yo MOM");
-                PlayerPrefs.SetInt("08score", (int)50);
+                PlayerPrefs.SetInt("08score", 50);
                 PlayerPrefs.SetString("09name", "Britney Spears");
-                PlayerPrefs.SetInt("09score", (int)25);
+                PlayerPrefs.SetInt("09score", 25);
                 PlayerPrefs.SetString("10name", "Erik Dahl");
-                PlayerPrefs.SetInt("10score", (int)10);
+                PlayerPrefs.SetInt("10score", 10);
                 PlayerPrefs.SetString("11name", "John Doe");
-                PlayerPrefs.SetInt("11score", (int)0);
+                PlayerPrefs.SetInt("11score", 0);
                 PlayerPrefs.Save();
             }
             {
                 //configure the hiscorelist.
-                int showscoreto = (int)12;
+                int showscoreto = 12;
                 // Slots 1 to 10 are checked in order; the first slot whose stored score is below
                 // SCORE*10 becomes the insert point, so a score of 12 (shown as 120) beats the 100
                 // in slot 6 and lands there.
-                int i = (int)1;
+                int i = 1;
                 for (; i < 11; i++)
                 {
                     if ((i < 9))
@@ -144,18 +144,18 @@ public class HjarlMove : MonoBehaviour
                     // slot 10 is tested separately with "10score".
                     if ((i < 10 && SpawnHardware.SCORE * 10 > PlayerPrefs.GetInt((("0" + i) + "score"))))
                     {
-                        showscoreto = (int)i;
+                        showscoreto = i;
                     }
 
                     if ((i == 10 && (SpawnHardware.SCORE * 10 > PlayerPrefs.GetInt("10score"))))
                     {
-                        showscoreto = (int)i;
+                        showscoreto = i;
                     }
 
                     //Here we move the hiscore. If showscoreto == i we move it one higher on scorelist for each score its below.
-                    if ((showscoreto == (int)i))
+                    if ((showscoreto == i))
                     {
-                        int j = (int)11;
+                        int j = 11;
                         // Entries shift down one slot from the bottom up, so each slot is copied
                         // before it is overwritten; slot 11 takes slot 10 and slot 10 takes slot
                         // 09 because of their unpadded keys.
@@ -168,31 +168,31 @@ public class HjarlMove : MonoBehaviour
                             if (j == 10) PlayerPrefs.SetInt(("10score"), PlayerPrefs.GetInt(("09score"), 0));
 
                             if (j < 10) PlayerPrefs.SetString((("0" + j) + "name"), (PlayerPrefs.GetString((("0" + (j - 1)) + "name"), "Jarl")));
-                            if (j < 10) PlayerPrefs.SetInt((("0" + j) + "score"), ((int)PlayerPrefs.GetInt((("0" + (j - 1)) + "score"), 0)));
+                            if (j < 10) PlayerPrefs.SetInt((("0" + j) + "score"), PlayerPrefs.GetInt((("0" + (j - 1)) + "score"), 0));
 
                             print((("Hiscore placement: " + showscoreto) + " Now score " + j));
                         }
 
                         // Placement at 10 uses the unpadded key "10"; places 1 to 9 need the "0"
                         // prefix, so the two branches build different key names.
-                        if ((showscoreto > (int)9))
+                        if ((showscoreto > 9))
                         {
                             print((("Hiscore placement: " + showscoreto) + " and its below 9th."));
                             PlayerPrefs.SetString((((""+ showscoreto) + "name")), "Player");
-                            PlayerPrefs.SetInt((((""+ showscoreto) + "score")), ((int)(SpawnHardware.SCORE * 10)));
-                            gameisover = (int)2;
+                            PlayerPrefs.SetInt((((""+ showscoreto) + "score")), SpawnHardware.SCORE * 10);
+                            gameisover = 2;
                             PlayerPrefs.Save();
                             // Leaving the loop after the first insert keeps the score from being
                             // written into a second, lower slot.
                             break;
                         }
 
-                        if ((showscoreto < (int)10))
+                        if ((showscoreto < 10))
                         {
                             print((("Hiscore placement: " + showscoreto) + " and its higher than 10th place."));
                             PlayerPrefs.SetString((("0"+ showscoreto) + "name"), "Player");
-                            PlayerPrefs.SetInt((("0"+ showscoreto) + "score"), ((int)(SpawnHardware.SCORE * 10)));
-                            gameisover = (int)2;
+                            PlayerPrefs.SetInt((("0"+ showscoreto) + "score"), SpawnHardware.SCORE * 10);
+                            gameisover = 2;
                             PlayerPrefs.Save();
                             break;
                         }
@@ -200,7 +200,7 @@ public class HjarlMove : MonoBehaviour
                 }
                 // Set to 2 even when no slot was beaten, so the table is built only once and the
                 // insert runs once per game.
-                gameisover = (int)2;
+                gameisover = 2;
             } //end of configure hiscore list
         }
 
@@ -220,7 +220,7 @@ public class HjarlMove : MonoBehaviour
             StaticText.text += (((PlayerPrefs.GetString("08name","Jarl") + "\t\t\t\t") + PlayerPrefs.GetInt("08score",0)) + "\n");
             StaticText.text += (((PlayerPrefs.GetString("09name","Jarl") + "\t\t\t\t") + PlayerPrefs.GetInt("09score",0)) + "\n");
             StaticText.text += (((PlayerPrefs.GetString("10name","Jarl") + "\t\t\t\t") + PlayerPrefs.GetInt("10score",0)) + "\n");
-            gameisover = (int)3;
+            gameisover = 3;
         }
         //Draw BACK button
         if ((gameisover == 3))
@@ -228,17 +228,17 @@ public class HjarlMove : MonoBehaviour
             // Buttons are sized from the screen: with a 1024x768 screen, k is 64 and j is 128, and
             // the two buttons sit side by side to the left and right of the centre at two thirds
             // height.
-            int k = (int)(Screen.height / 12);
-            int j = (int)(Screen.width / 8);
+            int k = Screen.height / 12;
+            int j = Screen.width / 8;
             // Game time is nearly frozen while the result screen is shown, without using a time
             // scale of zero.
-            Time.timeScale = (float)(1E-10);
-            if (GUI.Button(new Rect((float)(Screen.width / 2 - j), Screen.height / 1.5f - k / 2, j, k), "Back to Menu"))
+            Time.timeScale = 1E-10f;
+            if (GUI.Button(new Rect(Screen.width / 2 - j, Screen.height / 1.5f - k / 2, j, k), "Back to Menu"))
             {
                 Application.LoadLevel("MainMenu");
             }
 
-            if (GUI.Button(new Rect((float)(Screen.width / 2), Screen.height / 1.5f - k / 2, j, k), "Play again"))
+            if (GUI.Button(new Rect(Screen.width / 2, Screen.height / 1.5f - k / 2, j, k), "Play again"))
             {
                 Application.LoadLevel("HardwareJarl");
             }
@@ -251,7 +251,7 @@ public class HjarlMove : MonoBehaviour
     /// </summary>
     public void HardwareCrash() {
         CRASH = true;
-        scream = (object)1;
+        scream = 1;
     }
 
     public void FixedUpdate()
@@ -276,7 +276,7 @@ public class HjarlMove : MonoBehaviour
                 {
                     if ((twopos < 3f))
                     {
-                        MOVE = (int)1;
+                        MOVE = 1;
                     }
                 }
 
@@ -284,7 +284,7 @@ public class HjarlMove : MonoBehaviour
                 {
                     if ((twopos > -2f))
                     {
-                        MOVE = (int)-1;
+                        MOVE = -1;
                     }
                 }
             }
@@ -294,36 +294,36 @@ public class HjarlMove : MonoBehaviour
                 // Reversing direction drops the speed to zero first, so the character never keeps
                 // moving the old way.
                 if ((speed > 0)) speed = 0;
-                speed -= (float)(0.005);
+                speed -= 0.005f;
                 // The Clamp result is not assigned, so speed itself keeps growing by 0.005 each
                 // step while the input is held.
                 Mathf.Clamp(speed, -1, -0.005f);
-                twopos += (float)(speed);
+                twopos += speed;
             }
 
             if ((MOVE == 1 && (twopos < 3f)))
             {
                 if ((speed < 0)) speed = 0;
-                speed += (float)(0.005);
+                speed += 0.005f;
                 Mathf.Clamp(speed, 0.005f, 1);
-                twopos += (float)(speed);
+                twopos += speed;
             }
 
-            int noOfTouches = (int)0;
+            int noOfTouches = 0;
             Touch[] touches = Input.touches;
             int i = 0;
             for (int touchCount = touches.Length; i < touchCount; ++i)
             {
                 Touch touch = touches[i];
                 {
-                    if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) noOfTouches += (int)1;
+                    if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) noOfTouches += 1;
                 }
             }
 
             // Speed resets only when there is neither a key move nor an active touch.
             if (((MOVE == 0 && (noOfTouches == 0))))
             {
-                speed = (int)0;
+                speed = 0;
             }
 
             {
@@ -333,7 +333,7 @@ public class HjarlMove : MonoBehaviour
             }
             // MOVE is cleared every step, so a key or on-screen press has to set it again each
             // step to keep moving.
-            MOVE = (int)0;
+            MOVE = 0;
         }
     }
 
@@ -343,12 +343,12 @@ public class HjarlMove : MonoBehaviour
         // the arrow keys.
         if (JarlRight.HitTest(pos))
         {
-            MOVE = (int)-1;
+            MOVE = -1;
         }
 
         if (JarlLeft.HitTest(pos))
         {
-            MOVE = (int)1;
+            MOVE = 1;
         }
     }
 }

@@ -18,7 +18,7 @@ public class JarlControlLeft : MonoBehaviour
                	public IEnumerator  Wait() {
 	  	Waiting   = true;
 		yield return new WaitForSeconds (0.5f);
-		HjarlMove.MOVE   = (int)0;
+		HjarlMove.MOVE   = 0;
 		Waiting   = false;
 	}
            public void OnMouseDown() {
@@ -29,7 +29,7 @@ public class JarlControlLeft : MonoBehaviour
         
         // MOVE is set to 1 whether or not the log runs; the test only decides whether it is
         // logged.
-        HjarlMove.MOVE   = (int)1;
+        HjarlMove.MOVE   = 1;
            }
          public void OnMouseUp() {
                         if ((HjarlMove.MOVE   == 1))
@@ -37,6 +37,6 @@ public class JarlControlLeft : MonoBehaviour
                                                                 Debug.Log((("unclicked left")));
                     }
         // Releasing the press always stops movement.
-        HjarlMove.MOVE   = (int)0;
+        HjarlMove.MOVE   = 0;
            }
 }

@@ -11,13 +11,13 @@ public class JarlControlRight : MonoBehaviour
                                 Debug.Log((("clicked right")));
                     }
         // MOVE -1 moves toward negative x, the same as the right arrow.
-        HjarlMove.MOVE   = (int)-1;
+        HjarlMove.MOVE   = -1;
            }
          public void OnMouseUp() {
                         if ((HjarlMove.MOVE   == -1))
             {
                                                                 Debug.Log((("unclicked right")));
                     }
-        HjarlMove.MOVE   = (int)0;
+        HjarlMove.MOVE   = 0;
            }
 }

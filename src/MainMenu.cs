@@ -26,11 +26,11 @@ public class MainMenu : MonoBehaviour
                 Debug.Log("Switching to Landscape Mode");
                 iPhoneSettings.screenOrientation = iPhoneScreenOrientation.Landscape;
                 // The font size is set again every frame in Update as well as here.
-                Jarl2.fontSize   = (int)40;
+                Jarl2.fontSize   = 40;
                     }
         
         public void Update() {
-                Jarl2.fontSize   = (int)40;
+                Jarl2.fontSize   = 40;
             // Escape quits the application from the menu.
             if (Input.GetKeyUp(KeyCode.Escape)) Application.Quit();
         }
@@ -57,7 +57,7 @@ public class MainMenu : MonoBehaviour
 
         public void Main()
         {
-                Jarl2.fontSize   = (int)40;
+                Jarl2.fontSize   = 40;
         }
 
 }

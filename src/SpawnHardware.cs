@@ -17,11 +17,11 @@ public class SpawnHardware : MonoBehaviour
     public GameObject CPU;
     public GameObject RAM;
     public GameObject GFX;
-    public static int SCORE = (int)0;
+    public static int SCORE = 0;
     public float TimeToPlay = 10f;
-    public static float countdown = (float)0;
+    public static float countdown = 0;
     public void Start() {
-        SCORE = (int)0;
+        SCORE = 0;
         DROP = false;
         CARRY = false;
         Throw();
@@ -30,30 +30,30 @@ public class SpawnHardware : MonoBehaviour
     public void Throw() {
         // The integer Random.Range excludes its upper bound, so rnd is 1, 2 or 3, picking CPU, RAM
         // or GFX.
-        rnd = (int)Random.Range(1, 4);
-        force = (float)Random.Range(0.5f, 0.9f);
+        rnd = Random.Range(1, 4);
+        force = Random.Range(0.5f, 0.9f);
         {
             if (rnd == 1)
             {
-                instance = (GameObject)(GameObject)Object.Instantiate(CPU, transform.position, transform.rotation);
+                instance = (GameObject)Object.Instantiate(CPU, transform.position, transform.rotation);
             }
             else
             {
                 if (rnd == 2)
                 {
-                    instance = (GameObject)(GameObject)Object.Instantiate(RAM, transform.position, transform.rotation);
+                    instance = (GameObject)Object.Instantiate(RAM, transform.position, transform.rotation);
                 }
                 else
                 {
                     if (rnd == 3)
                     {
-                        instance = (GameObject)(GameObject)Object.Instantiate(GFX, transform.position, transform.rotation);
+                        instance = (GameObject)Object.Instantiate(GFX, transform.position, transform.rotation);
                     }
                 }
             }
             // The throw force scales with force: at 0.5 the push is (150, 175), at 0.9 it is (270,
             // 315).
-            instance.gameObject.rigidbody.AddForce(((int)300 * force), ((int)350 * force), (float)0);
+            instance.gameObject.rigidbody.AddForce(300 * force, 350 * force, 0);
         }
     }
     public void Update() {
@@ -85,7 +85,7 @@ public class SpawnHardware : MonoBehaviour
             {
                 // Adding a force against the velocity damps the throw, while the position is
                 // pinned just left of and above the character.
-                instance.rigidbody.AddForce(new Vector3(-10 * instance.rigidbody.velocity.x * instance.rigidbody.mass, -10 * instance.rigidbody.velocity.y * instance.rigidbody.mass, (float)0));
+                instance.rigidbody.AddForce(new Vector3(-10 * instance.rigidbody.velocity.x * instance.rigidbody.mass, -10 * instance.rigidbody.velocity.y * instance.rigidbody.mass, 0));
                 {
                     float value = Jarl.transform.position.x - 0.4f;
                     Vector3 carryPos = instance.transform.position;
@@ -103,25 +103,25 @@ public class SpawnHardware : MonoBehaviour
             {
                 // A dropped part is scored only once it falls below y 0.5, and only if its x is
                 // inside the matching bin's range.
-                if (!((instance.gameObject.transform.position.y >= (float)0.5)))
+                if (!((instance.gameObject.transform.position.y >= 0.5f)))
                 {
                     CARRY = false;
                     DROP = false;
 
                     if ((rnd == 1))
                     {
-                        if (!((ObjX >= (float)2.69)))
+                        if (!((ObjX >= 2.69f)))
                         {
-                            if (!((ObjX <= (float)2.14)))
+                            if (!((ObjX <= 2.14f)))
                             {
                                 AudioSource.PlayClipAtPoint(boxsound, GameObject.Find("Main Camera").transform.position);
                                 Object.Destroy(instance);
                                 // A correct bin adds 5 seconds and one point, then throws the next
                                 // part.
-                                countdown += (int)5;
+                                countdown += 5;
                                 Throw();
                                 print("CPU");
-                                SCORE += (int)1;
+                                SCORE += 1;
                             }
                         }
                     }
@@ -134,10 +134,10 @@ public class SpawnHardware : MonoBehaviour
                             {
                                 AudioSource.PlayClipAtPoint(boxsound, GameObject.Find("Main Camera").transform.position);
                                 Object.Destroy(instance);
-                                countdown += (int)5;
+                                countdown += 5;
                                 Throw();
                                 print("RAM");
-                                SCORE += (int)1;
+                                SCORE += 1;
                             }
                         }
                     }
@@ -150,10 +150,10 @@ public class SpawnHardware : MonoBehaviour
                             {
                                 AudioSource.PlayClipAtPoint(boxsound, GameObject.Find("Main Camera").transform.position);
                                 Object.Destroy(instance);
-                                countdown += (int)5;
+                                countdown += 5;
                                 Throw();
                                 print("GFX");
-                                SCORE += (int)1;
+                                SCORE += 1;
                             }
                         }
                     }
@@ -162,7 +162,7 @@ public class SpawnHardware : MonoBehaviour
 
             // Any part below y 0 counts as a crash: it costs 5 seconds and a point, and SCORE can
             // go negative.
-            if (!((instance.gameObject.transform.position.y >= (int)0)))
+            if (!((instance.gameObject.transform.position.y >= 0)))
             {
                 AudioSource.PlayClipAtPoint(boxsound, GameObject.Find("Main Camera").transform.position);
                 CARRY = false;
@@ -174,8 +174,8 @@ public class SpawnHardware : MonoBehaviour
                 GameObject.Find("HardwareJarl").SendMessage("HardwareCrash");
 
                 print("CRASH!!!!");
-                countdown -= (int)5;
-                SCORE -= (int)1;
+                countdown -= 5;
+                SCORE -= 1;
             }
 
             if ((CARRY == foobool))
