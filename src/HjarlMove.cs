@@ -256,7 +256,7 @@ public class HjarlMove : MonoBehaviour
 
     public void FixedUpdate()
     {
-        float twopos = gameObject.transform.position.x;
+        float posX = gameObject.transform.position.x;
         // While the game runs, the time scale grows by 0.0001 each fixed step, slowly speeding
         // play up.
         if (!(Time.timeScale <= 0.9f))
@@ -274,7 +274,7 @@ public class HjarlMove : MonoBehaviour
                 // move when there is room in that direction.
                 if (((Input.GetKey(KeyCode.LeftArrow) || Input.GetAxis("Horizontal") == -1) || Input.GetAxis("Horizontal2") == -1))
                 {
-                    if ((twopos < 3f))
+                    if ((posX < 3f))
                     {
                         MOVE = 1;
                     }
@@ -282,14 +282,14 @@ public class HjarlMove : MonoBehaviour
 
                 if (((Input.GetKey(KeyCode.RightArrow) || Input.GetAxis("Horizontal") == 1) || Input.GetAxis("Horizontal2") == 1))
                 {
-                    if ((twopos > -2f))
+                    if ((posX > -2f))
                     {
                         MOVE = -1;
                     }
                 }
             }
 
-            if ((MOVE == -1 && (twopos > -2f)))
+            if ((MOVE == -1 && (posX > -2f)))
             {
                 // Reversing direction drops the speed to zero first, so the character never keeps
                 // moving the old way.
@@ -298,26 +298,21 @@ public class HjarlMove : MonoBehaviour
                 // The Clamp result is not assigned, so speed itself keeps growing by 0.005 each
                 // step while the input is held.
                 Mathf.Clamp(speed, -1, -0.005f);
-                twopos += speed;
+                posX += speed;
             }
 
-            if ((MOVE == 1 && (twopos < 3f)))
+            if ((MOVE == 1 && (posX < 3f)))
             {
                 if ((speed < 0)) speed = 0;
                 speed += 0.005f;
                 Mathf.Clamp(speed, 0.005f, 1);
-                twopos += speed;
+                posX += speed;
             }
 
             int noOfTouches = 0;
-            Touch[] touches = Input.touches;
-            int i = 0;
-            for (int touchCount = touches.Length; i < touchCount; ++i)
+            foreach (Touch touch in Input.touches)
             {
-                Touch touch = touches[i];
-                {
-                    if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) noOfTouches += 1;
-                }
+                if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) noOfTouches += 1;
             }
 
             // Speed resets only when there is neither a key move nor an active touch.
@@ -327,9 +322,8 @@ public class HjarlMove : MonoBehaviour
             }
 
             {
-                float value = twopos;
                 Vector3 position = gameObject.transform.position;
-                position.x = value; gameObject.transform.position = position;
+                position.x = posX; gameObject.transform.position = position;
             }
             // MOVE is cleared every step, so a key or on-screen press has to set it again each
             // step to keep moving.

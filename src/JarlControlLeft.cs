@@ -6,10 +6,6 @@ public class JarlControlLeft : MonoBehaviour
 {
        public bool Waiting    = false;
        public void OnGUI() {
-                       var h   = (float)(Screen.width * (float)0.02);
-            var o   = (float)(Screen.height * (float)0.5);
-            var m   = (float)(Screen.width * (float)0.98-100);
-            var p   = (float)(Screen.height * (float)0.5);
             
 }
                	/// <summary>
@@ -24,7 +20,7 @@ public class JarlControlLeft : MonoBehaviour
            public void OnMouseDown() {
                         if ((HjarlMove.MOVE   != -1))
             {
-                                Debug.Log((("clicked left")));
+                                Debug.Log("clicked left");
                     }
         
         // MOVE is set to 1 whether or not the log runs; the test only decides whether it is
@@ -34,7 +30,7 @@ public class JarlControlLeft : MonoBehaviour
          public void OnMouseUp() {
                         if ((HjarlMove.MOVE   == 1))
             {
-                                                                Debug.Log((("unclicked left")));
+                                                                Debug.Log("unclicked left");
                     }
         // Releasing the press always stops movement.
         HjarlMove.MOVE   = 0;

@@ -8,7 +8,7 @@ public class JarlControlRight : MonoBehaviour
            public void OnMouseDown() {
                         if ((HjarlMove.MOVE   != -1))
             {
-                                Debug.Log((("clicked right")));
+                                Debug.Log("clicked right");
                     }
         // MOVE -1 moves toward negative x, the same as the right arrow.
         HjarlMove.MOVE   = -1;
@@ -16,7 +16,7 @@ public class JarlControlRight : MonoBehaviour
          public void OnMouseUp() {
                         if ((HjarlMove.MOVE   == -1))
             {
-                                                                Debug.Log((("unclicked right")));
+                                                                Debug.Log("unclicked right");
                     }
         HjarlMove.MOVE   = 0;
            }

@@ -57,7 +57,6 @@ public class SpawnHardware : MonoBehaviour
         }
     }
     public void Update() {
-        bool foobool = true;
         if ((!HjarlMove.CRASH))
         {
             JarlX = Jarl.transform.position.x;
@@ -81,25 +80,23 @@ public class SpawnHardware : MonoBehaviour
                 }
             }
 
-            if ((CARRY == foobool && !(DROP == foobool)))
+            if (CARRY && !DROP)
             {
                 // Adding a force against the velocity damps the throw, while the position is
                 // pinned just left of and above the character.
                 instance.rigidbody.AddForce(new Vector3(-10 * instance.rigidbody.velocity.x * instance.rigidbody.mass, -10 * instance.rigidbody.velocity.y * instance.rigidbody.mass, 0));
                 {
-                    float value = Jarl.transform.position.x - 0.4f;
                     Vector3 carryPos = instance.transform.position;
-                    carryPos.x = value; instance.transform.position = carryPos;
+                    carryPos.x = Jarl.transform.position.x - 0.4f; instance.transform.position = carryPos;
                 }
 
                 {
-                    float value = Jarl.transform.position.y + 0.3f;
                     Vector3 carryPos = instance.transform.position;
-                    carryPos.y = value; instance.transform.position = carryPos;
+                    carryPos.y = Jarl.transform.position.y + 0.3f; instance.transform.position = carryPos;
                 }
             }
 
-            if (((CARRY == true && (DROP == foobool) && (HjarlMove.CRASH == false))))
+            if (CARRY && DROP && !HjarlMove.CRASH)
             {
                 // A dropped part is scored only once it falls below y 0.5, and only if its x is
                 // inside the matching bin's range.
@@ -178,9 +175,9 @@ public class SpawnHardware : MonoBehaviour
                 SCORE -= 1;
             }
 
-            if ((CARRY == foobool))
+            if (CARRY)
             {
-                if ((true && Input.GetKeyUp(KeyCode.DownArrow)))
+                if (Input.GetKeyUp(KeyCode.DownArrow))
                 {
                     DROP = true;
                 }
