@@ -129,8 +129,8 @@ public virtual void FixedUpdate()
 	// steer wheels
 	frontWheel2.steerAngle = frontWheel1.steerAngle;
 	
-		Vector3 tempR1 = wheelFL.localEulerAngles; tempR1.y = frontWheel1.steerAngle; wheelFL.localEulerAngles = tempR1;
-		Vector3 tempR2 = wheelFR.localEulerAngles; tempR2.y = frontWheel2.steerAngle; wheelFR.localEulerAngles = tempR2;
+		Vector3 anglesFL = wheelFL.localEulerAngles; anglesFL.y = frontWheel1.steerAngle; wheelFL.localEulerAngles = anglesFL;
+		Vector3 anglesFR = wheelFR.localEulerAngles; anglesFR.y = frontWheel2.steerAngle; wheelFR.localEulerAngles = anglesFR;
 
 	// rotate wheels - Specials wheels (for this little car)
 	speed *=3;

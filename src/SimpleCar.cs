@@ -134,9 +134,8 @@ public class SimpleCar : MonoBehaviour {
 		anglesFL.y = frontWheel1.steerAngle;
 		wheelFL.localEulerAngles = anglesFL;
 		
-		var steerY = frontWheel2.steerAngle;
 		Vector3 anglesFR = wheelFR.localEulerAngles;
-		anglesFR.y = steerY;
+		anglesFR.y = frontWheel2.steerAngle;
 		wheelFR.localEulerAngles = anglesFR;
 		
 		// rpm * 6 turns rev/min into degrees per second (360 / 60).

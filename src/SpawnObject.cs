@@ -19,7 +19,7 @@ public class SpawnObject : MonoBehaviour {
 		
   // Stick in a public variable a reference to the object you want
   // to have appear (drag the appropriate prefab onto it in the editor):
-GameObject _instance = (GameObject) Instantiate(thePrefab,transform.position,transform.rotation);
+Instantiate(thePrefab,transform.position,transform.rotation);
 }
 	
 }
