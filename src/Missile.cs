@@ -3,10 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class Missile : MonoBehaviour
 {
-	public Missile()
-	{
-	}
-	
     public virtual void Start()
     {
         UnityEngine.Object.Destroy(gameObject, 5);
